@@ -88,7 +88,7 @@ public static class Scenes
 		var prefab = UI ("HudText", null, false);
 		var hudText = prefab.AddComponent<CHudText> ();
 		hudText.text = prefab.AddComponent<Text> ();
-		hudText.fadeOutAnim = new AnimationClip { name = "FadeOut", length = 1 };
+		hudText.fadeOutAnim = new AnimationClip { length = 1 };
 		game.hudTextPrefab = prefab;
 
 		var player = Make ("Player");
@@ -107,9 +107,9 @@ public static class Scenes
 		cat.boardController = board.AddComponent<CAttachScript> ();
 		cat.boardController.catController = cat;
 		var skins = player.AddComponent<SkinManager> ();
-		skins.bikeSkins = new [] { new Texture { name = "Skin0" }, new Texture { name = "Skin1" }, new Texture { name = "Skin2" } };
+		skins.bikeSkins = new [] { new Texture (), new Texture (), new Texture () };
 		skins.body = model.AddComponent<SkinnedMeshRenderer> ();
-		skins.body.sharedMaterials = new [] { new Material { name = "Body" }, new Material { name = "Face" } };
+		skins.body.sharedMaterials = new [] { new Material (), new Material () };
 		player.AddComponent<HatManager> ().accessoryList = new [] { Make ("Hat0", model), Make ("Hat1", model), Make ("Hat2", model) };
 		game.playerGO = player;
 

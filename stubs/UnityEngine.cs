@@ -295,7 +295,7 @@ namespace UnityEngine
 		Material[] own;
 
 		/// <summary>The renderer's own copies of its shared materials, made at the first call.</summary>
-		public Material[] materials => own ??= sharedMaterials.Select (m => new Material { name = m.name, mainTexture = m.mainTexture }).ToArray ();
+		public Material[] materials => own ??= sharedMaterials.Select (m => new Material { mainTexture = m.mainTexture }).ToArray ();
 	}
 
 	public static class PlayerPrefs
