@@ -126,22 +126,22 @@ void Awake(){
 				Ad.ShowInterstitial();
 			}
 		}else{
-			Black_Screen.SetActive (false);
+			Ad.HideBlackScreen ();
 		}
 	}
 	/// <summary>
-	/// Every result removes the black screen, so a skipped or failed video does not block the game.
+	/// Every result ends the ad through Ad.HideBlackScreen, so a skipped or failed video still starts the level.
 	/// </summary>
 	void Give_Free_Time(ShowResult result){
 		switch(result){
 		case ShowResult.Finished: 
-			Black_Screen.SetActive (false);
+			Ad.HideBlackScreen ();
 			break;
 		case ShowResult.Skipped:	
-			Black_Screen.SetActive (false);
+			Ad.HideBlackScreen ();
 			break;
 		case ShowResult.Failed:	
-			Black_Screen.SetActive (false);
+			Ad.HideBlackScreen ();
 			break;
 		}
 	}

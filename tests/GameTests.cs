@@ -23,10 +23,34 @@ public class GameTests
 		Console.SetOut (log);
 	}
 
+	static CNavigation Nav => Object.FindObjectOfType<CNavigation> ();
+	static CGameManager Game => CGameManager.Instance;
+
 	static void Menu ()
 	{
 		Host.Load (0);
 		Host.Run (1.5f);
+	}
+
+	/// <summary>A click that loads a scene, and the time the load takes.</summary>
+	static void Choose (Action click)
+	{
+		click ();
+		Host.Run (1);
+	}
+
+	/// <summary>The play button: the ad runs, and its end starts the level.</summary>
+	static void Play ()
+	{
+		Loading_Manager.Instance.Show_Ad_Now ();
+		Host.Run (0.1f);
+	}
+
+	static void Survival (int dogs)
+	{
+		Menu ();
+		Choose (() => Nav.LoadSurivalLevel (dogs));
+		Play ();
 	}
 
 	[Fact]
@@ -42,5 +66,32 @@ public class GameTests
 		Assert.Single (Object.FindObjectsOfType<CMusic> ());
 		Assert.True (Advertisement.isInitialized);
 		Assert.True (Ad.interstitial.IsLoaded ());
+	}
+
+	[Fact]
+	public void EachPlayShowsItsAdInTurnAndItsEndStartsTheLevel ()
+	{
+		Survival (2);
+		Assert.Contains ("interstitial shown", log.ToString ());
+		Assert.True (Game.dogChasers [1].activeSelf);
+		Choose (Nav.RestartLevel);
+		Play ();
+		Assert.Contains ("video shown", log.ToString ());
+		Assert.True (Game.dogChasers [1].activeSelf);
+		var timer = Game.timerText.text;
+		Host.Run (2);
+		Assert.NotEqual (timer, Game.timerText.text);
+	}
+
+	[Fact]
+	public void NoAdsBoughtStartsEveryPlayWithNoAd ()
+	{
+		PlayerPrefs.SetInt ("Purchase_No_Ads", 1);
+		Survival (2);
+		Assert.True (Game.dogChasers [1].activeSelf);
+		Choose (Nav.RestartLevel);
+		Play ();
+		Assert.True (Game.dogChasers [1].activeSelf);
+		Assert.DoesNotContain ("shown", log.ToString ());
 	}
 }
