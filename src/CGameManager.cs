@@ -87,7 +87,7 @@ public class CGameManager : MonoBehaviour {
             isGameStarted = true;
             int gameModeIndex = PlayerPrefs.GetInt ("game_mode", 0);
             int enemyCount = PlayerPrefs.GetInt ("enemyCount", 0);
-            gameTime = 0;
+            gameTime = (int)Time.time;
 			switch (gameModeIndex) {
 			case 0:
 				gameMode = GameMode.FREE_ROAM;
@@ -167,8 +167,7 @@ public class CGameManager : MonoBehaviour {
     private void TimerUpdate()
     {		
 	if (isGameOver == false) {
-		// Elapsed time is measured from gameTime, which startLevel resets to 0, so this is whole
-		// seconds since the app started.
+		// Whole seconds since the level started, as startLevel records its start in gameTime.
 		int gameTimeValue = ((int)(Time.time) - gameTime);
 		
 		int minutes = gameTimeValue /60;

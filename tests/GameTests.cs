@@ -94,4 +94,21 @@ public class GameTests
 		Assert.True (Game.dogChasers [1].activeSelf);
 		Assert.DoesNotContain ("shown", log.ToString ());
 	}
+
+	[Fact]
+	public void SurvivalTimesThePlayFromItsStartUntilADogCatchesTheCat ()
+	{
+		Menu ();
+		Host.Run (60);
+		Choose (() => Nav.LoadSurivalLevel (2));
+		Play ();
+		Assert.Contains (Game.timerText.text, new [] { "00 : 00", "00 : 01" });
+		Assert.Equal (2, Array.FindAll (Game.dogChasers, d => d.activeSelf).Length);
+		Host.Run (5);
+		Game.dogChasers [0].SendMessage ("OnTriggerEnter", Game.playerGO.GetComponent<Collider> ());
+		Assert.True (Game.gameOverUI.activeSelf);
+		Assert.Equal ("GAME OVER", Game.gameOverUITitle.text);
+		Assert.Contains (Game.timerText.text, new [] { "00 : 05", "00 : 06" });
+		Assert.Equal (Game.timerText.text, Game.timeLabel.text);
+	}
 }
