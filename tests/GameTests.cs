@@ -63,6 +63,7 @@ public class GameTests
 		Assert.True (manager);
 		Assert.False (manager.Loading_Screen.activeSelf);
 		Assert.False (manager.Button_Screen.activeSelf);
+		Assert.False (manager.Store_Screen.activeSelf);
 		Assert.Single (Object.FindObjectsOfType<CMusic> ());
 		Assert.True (Advertisement.isInitialized);
 		Assert.True (Ad.interstitial.IsLoaded ());
@@ -110,5 +111,22 @@ public class GameTests
 		Assert.Equal ("GAME OVER", Game.gameOverUITitle.text);
 		Assert.Contains (Game.timerText.text, new [] { "00 : 05", "00 : 06" });
 		Assert.Equal (Game.timerText.text, Game.timeLabel.text);
+	}
+
+	[Fact]
+	public void TheStoreFromTheGameOpensWithTheMenuOnce ()
+	{
+		Menu ();
+		Choose (Nav.LoadFreeRoamLevel);
+		Object.FindObjectOfType<ShopHelper> ().GoToStore ();
+		Host.Run (1.5f);
+		var store = Loading_Manager.Instance.Store_Screen;
+		Assert.Equal ("main_menu", Application.loadedLevelName);
+		Assert.True (store.activeSelf);
+		Assert.Equal (0, PlayerPrefs.GetInt ("PendingStoreGoto"));
+		store.SetActive (false);
+		Choose (Nav.LoadFreeRoamLevel);
+		Choose (Nav.BackToMainMenu);
+		Assert.False (store.activeSelf);
 	}
 }
