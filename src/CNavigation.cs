@@ -28,6 +28,16 @@ public class CNavigation : MonoBehaviour {
 		PlayerPrefs.SetInt ("game_mode", 1);
 		Loading_Manager.Instance.Load_Level(2 , 0.5f , true);
 	}	
+	/// <summary>
+	/// Level select: starts level mode at an open level; level 1 always is, any other once
+	/// "level_N" is saved.
+	/// </summary>
+	public void LoadLevel(int level){
+		if (level == 1 || PlayerPrefs.GetInt ("level_" + level, 0) == 1) {
+			PlayerPrefs.SetInt ("level_loaded", level);
+			Loading_Manager.Instance.Load_Level(4 , 0.5f , true);
+		}
+	}
 	public void BackToMainMenu(){
 		Time.timeScale = 1;
 		Loading_Manager.Instance.Load_Level(1 , 0.5f , false);

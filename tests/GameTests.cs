@@ -46,6 +46,28 @@ public class GameTests
 		Host.Run (0.1f);
 	}
 
+	static void SelectLevel (int level)
+	{
+		Choose (Nav.LoadLevelSelect);
+		Choose (() => Nav.LoadLevel (level));
+	}
+
+	/// <summary>Plays the loaded level: the mission dialog's button, then dominoes up to its target.</summary>
+	static void CompleteLevel ()
+	{
+		Play ();
+		Game.StartLevelModeGame ();
+		while (Game.score < LevelStageManager.Instance.missionPointsTarget [LevelStageManager.Instance.currentLevel - 1])
+			Hit (3);
+		Host.Run (1.1f);
+	}
+
+	static void Hit (float speed, GameObject by = null)
+	{
+		var collision = new Collision { gameObject = by ?? Game.playerGO, relativeVelocity = new Vector3 (0, 0, speed) };
+		Object.FindObjectOfType<CScoreScript> ().gameObject.SendMessage ("OnCollisionEnter", collision);
+	}
+
 	static void Survival (int dogs)
 	{
 		Menu ();
@@ -128,5 +150,25 @@ public class GameTests
 		Choose (Nav.LoadFreeRoamLevel);
 		Choose (Nav.BackToMainMenu);
 		Assert.False (store.activeSelf);
+	}
+
+	[Fact]
+	public void TheLevelSelectStartsOnlyAnOpenLevel ()
+	{
+		Menu ();
+		SelectLevel (5);
+		Assert.Equal ("level_select", Application.loadedLevelName);
+		Choose (() => Nav.LoadLevel (1));
+		var stage = LevelStageManager.Instance;
+		Assert.True (stage.levelsObstacles [0].activeSelf);
+		Assert.Equal ("Avoid the puppies and get 300 score to complete the level", stage.missionObjectivesDescription.text);
+		PlayerPrefs.SetInt ("level_4", 1);
+		Choose (Nav.BackToMainMenu);
+		SelectLevel (4);
+		CompleteLevel ();
+		Choose (Nav.BackToMainMenu);
+		SelectLevel (5);
+		Assert.Equal (5, LevelStageManager.Instance.currentLevel);
+		Assert.True (LevelStageManager.Instance.levelsObstacles [4].activeSelf);
 	}
 }
