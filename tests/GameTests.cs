@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -25,6 +28,8 @@ public class GameTests
 
 	static CNavigation Nav => Object.FindObjectOfType<CNavigation> ();
 	static CGameManager Game => CGameManager.Instance;
+	static GameObject Player => Game.playerGO;
+	static Joystick Stick => Object.FindObjectOfType<Joystick> ();
 
 	static void Menu ()
 	{
@@ -64,8 +69,17 @@ public class GameTests
 
 	static void Hit (float speed, GameObject by = null)
 	{
-		var collision = new Collision { gameObject = by ?? Game.playerGO, relativeVelocity = new Vector3 (0, 0, speed) };
+		var collision = new Collision { gameObject = by ?? Player, relativeVelocity = new Vector3 (0, 0, speed) };
 		Object.FindObjectOfType<CScoreScript> ().gameObject.SendMessage ("OnCollisionEnter", collision);
+	}
+
+	static void Caught () => Game.dogChasers [0].SendMessage ("OnTriggerEnter", Player.GetComponent<Collider> ());
+
+	static void FreeRoam ()
+	{
+		Menu ();
+		Choose (Nav.LoadFreeRoamLevel);
+		Play ();
 	}
 
 	static void Survival (int dogs)
@@ -128,7 +142,7 @@ public class GameTests
 		Assert.Contains (Game.timerText.text, new [] { "00 : 00", "00 : 01" });
 		Assert.Equal (2, Array.FindAll (Game.dogChasers, d => d.activeSelf).Length);
 		Host.Run (5);
-		Game.dogChasers [0].SendMessage ("OnTriggerEnter", Game.playerGO.GetComponent<Collider> ());
+		Caught ();
 		Assert.True (Game.gameOverUI.activeSelf);
 		Assert.Equal ("GAME OVER", Game.gameOverUITitle.text);
 		Assert.Contains (Game.timerText.text, new [] { "00 : 05", "00 : 06" });
@@ -170,5 +184,242 @@ public class GameTests
 		SelectLevel (5);
 		Assert.Equal (5, LevelStageManager.Instance.currentLevel);
 		Assert.True (LevelStageManager.Instance.levelsObstacles [4].activeSelf);
+	}
+
+	static void AssertGameScene (int mode, string label, bool timer)
+	{
+		Assert.Equal ("game_level", Application.loadedLevelName);
+		Assert.Equal (mode, PlayerPrefs.GetInt ("game_mode"));
+		Assert.True (Loading_Manager.Instance.Button_Screen.activeSelf);
+		Assert.Equal (label, Game.tracking.sceneName);
+		Assert.Equal (timer, Game.timerUI.activeSelf);
+	}
+
+	[Fact]
+	public void EachMenuChoiceStoresItsModeAndShowsThePlayButton ()
+	{
+		Menu ();
+		Choose (Nav.LoadFreeRoamLevel);
+		AssertGameScene (0, "Free Roam Mode", false);
+		Choose (Nav.BackToMainMenu);
+		Choose (Nav.LoadTimeLevel);
+		AssertGameScene (2, "Time Mode", true);
+		Choose (Nav.BackToMainMenu);
+		Choose (() => Nav.LoadSurivalLevel (3));
+		AssertGameScene (1, "Survival Mode", true);
+		Assert.Equal (3, PlayerPrefs.GetInt ("enemyCount"));
+		Choose (Nav.BackToMainMenu);
+		Choose (Nav.LoadLevelSelect);
+		Assert.Equal ("level_select", Application.loadedLevelName);
+		Choose (() => Nav.LoadLevel (1));
+		AssertGameScene (3, "Level Mode", false);
+	}
+
+	[Fact]
+	public void TimeAttackCountsDownFrom250SecondsToLevelComplete ()
+	{
+		Menu ();
+		Choose (Nav.LoadTimeLevel);
+		Play ();
+		Host.Run (9.8f);
+		Assert.Equal ("04 : 00", Game.timerText.text);
+		Hit (3);
+		Host.Run (239);
+		Assert.False (Game.gameOverUI.activeSelf);
+		Host.Run (1);
+		Assert.True (Game.gameOverUI.activeSelf);
+		Assert.Equal ("LEVEL COMPLETE", Game.gameOverUITitle.text);
+		Assert.Equal (100, PlayerPrefs.GetInt ("high_score"));
+	}
+
+	[Fact]
+	public void ALevelWaitsForItsMissionThenCompletesAndUnlocksTheNext ()
+	{
+		PlayerPrefs.SetInt ("level_2", 1);
+		Menu ();
+		SelectLevel (2);
+		var stage = LevelStageManager.Instance;
+		Assert.Equal ("Obstacles2", Assert.Single (stage.levelsObstacles, o => o.activeSelf).name);
+		Assert.Equal ("Avoid the puppies and get 400 score to complete the level", stage.missionObjectivesDescription.text);
+		Play ();
+		Assert.Equal (stage.levelEnemyCount [1], Game.dogChasers.Count (d => d.activeSelf));
+		Assert.Equal (stage.startPositions [1].transform.position, Player.transform.position);
+		Assert.Equal (0, Time.timeScale);
+		while (Game.score < 400)
+			Hit (3);
+		Host.Run (1.1f);
+		Assert.False (Game.gameOverUI.activeSelf);
+		Game.StartLevelModeGame ();
+		Assert.Equal (1, Time.timeScale);
+		Host.Run (1.1f);
+		Assert.Equal ("LEVEL COMPLETE", Game.gameOverUITitle.text);
+		Assert.Equal (1, PlayerPrefs.GetInt ("level_3"));
+		Assert.True (Game.btnNextLevel.activeSelf);
+
+		PlayerPrefs.SetInt ("level_15", 1);
+		Choose (Nav.BackToMainMenu);
+		SelectLevel (15);
+		CompleteLevel ();
+		Assert.Equal ("LEVEL COMPLETE", Game.gameOverUITitle.text);
+		Assert.False (Game.btnNextLevel.activeSelf);
+	}
+
+	[Fact]
+	public void AFastHitOnADominoScores100WithAHudTextThatFades ()
+	{
+		FreeRoam ();
+		Hit (0.5f);
+		Hit (3, Game.gameObject);
+		Assert.Equal (0, Game.score);
+		Hit (3);
+		Assert.Equal ("100", Game.scoreText.text);
+		var hudText = Object.FindObjectOfType<CHudText> ();
+		Assert.Equal ("+100", hudText.text.text);
+		Assert.Same (HudRootCon.go.transform, hudText.transform.parent);
+		Hit (3, Object.FindObjectsOfType<CScoreScript> () [1].gameObject);
+		Assert.Equal ("200", Game.scoreLabel.text);
+		Host.Run (1.1f);
+		Assert.False (hudText);
+	}
+
+	[Fact]
+	public void AGameOverShowsTheOldBestAndSavesOnlyABetterScore ()
+	{
+		Survival (1);
+		Hit (3);
+		Caught ();
+		Assert.Equal ("100", Game.scoreLabel.text);
+		Assert.Equal ("0", Game.highScoreLabel.text);
+		Assert.Equal (100, PlayerPrefs.GetInt ("high_score"));
+		Choose (Nav.RestartLevel);
+		Play ();
+		Caught ();
+		Assert.Equal ("0", Game.scoreLabel.text);
+		Assert.Equal ("100", Game.highScoreLabel.text);
+		Assert.Equal (100, PlayerPrefs.GetInt ("high_score"));
+	}
+
+	[Fact]
+	public void TheJoystickMovesAndTurnsTheCatAndTheJumpAxisJumps ()
+	{
+		FreeRoam ();
+		Stick.verticalValue = 0.05f;
+		Host.Run (1);
+		Assert.Equal (0, Player.transform.position.z);
+		Stick.verticalValue = 1;
+		Host.Run (1);
+		Assert.InRange (Player.transform.position.z, 11, 13);
+		Stick.verticalValue = 0;
+		Stick.horizontalValue = 1;
+		Host.Run (0.5f);
+		Assert.InRange (Player.transform.forward.x, 0.7f, 0.8f);
+		Stick.horizontalValue = 0;
+		Host.SetAxis ("Jump", 1);
+		Host.Run (0.1f);
+		Host.SetAxis ("Jump", 0);
+		Host.Run (0.3f);
+		Assert.True (Player.transform.position.y > 1);
+		Host.Run (3);
+		Assert.InRange (Player.transform.position.y, 0, 0.5f);
+	}
+
+	[Fact]
+	public void TheKeyboardMoverMovesAndTurnsTheBodyAndRestsWhileOff ()
+	{
+		var cat = new GameObject ("Cat");
+		var body = cat.AddComponent<Rigidbody> ();
+		cat.AddComponent<CatController> ();
+		Host.SetAxis ("Vertical", 1);
+		Host.Run (1);
+		Assert.InRange (body.position.z, 11, 13);
+		Host.SetAxis ("Vertical", 0);
+		Host.SetAxis ("Horizontal", 1);
+		Host.Run (0.25f);
+		Assert.InRange (cat.transform.forward.x, 0.6f, 0.8f);
+		Assert.False (body.isKinematic);
+		cat.SetActive (false);
+		Assert.True (body.isKinematic);
+	}
+
+	[Fact]
+	public void TheCatWalksRidesTheBoardAndJumpsOffIt ()
+	{
+		FreeRoam ();
+		var cat = Player.GetComponent<CatAnimationController> ();
+		var board = cat.boardController;
+		Stick.verticalValue = 1;
+		Host.Run (0.1f);
+		Assert.True (cat.animation.GetBool ("isWalking"));
+		Stick.verticalValue = 0;
+		Host.Run (0.1f);
+		Assert.False (cat.animation.GetBool ("isWalking"));
+		board.gameObject.SendMessage ("OnTriggerEnter", Game.dogChasers [0].GetComponent<Collider> ());
+		Assert.True (board.transform.parent == null);
+		board.gameObject.SendMessage ("OnTriggerEnter", Player.GetComponent<Collider> ());
+		Assert.Same (Player.transform, board.transform.parent);
+		Assert.Equal (0.1f, cat.animation.transform.localPosition.y);
+		cat.onJumpPressed ();
+		Assert.False (cat.animation.GetBool ("isJumping"));
+		Assert.True (board.transform.parent == null);
+		Assert.Equal (0, cat.animation.transform.localPosition.y);
+		board.gameObject.SendMessage ("OnTriggerEnter", Player.GetComponent<Collider> ());
+		Host.SetAxis ("Jump", 1);
+		Host.Run (0.1f);
+		cat.onJumpPressed ();
+		Assert.True (cat.animation.GetBool ("isJumping"));
+		Assert.True (board.transform.parent == null);
+		Assert.Equal (0, board.transform.position.y);
+	}
+
+	[Fact]
+	public void TheSavedSkinAndHatAreApplied ()
+	{
+		FreeRoam ();
+		Assert.DoesNotContain (HatManager.Instance.accessoryList, h => h.activeSelf);
+		PlayerPrefs.SetInt ("storeItemActiveIndex", 1);
+		PlayerPrefs.SetInt ("storeHatActiveIndex", 2);
+		Choose (Nav.RestartLevel);
+		var skins = SkinManager.Instance;
+		Assert.All (skins.body.materials, m => Assert.Same (skins.bikeSkins [1], m.mainTexture));
+		Assert.Equal (new [] { false, false, true }, HatManager.Instance.accessoryList.Select (h => h.activeSelf));
+	}
+
+	[Fact]
+	public void TheGameNavigatesPausesRestartsAndQuits ()
+	{
+		FreeRoam ();
+		var nav = Nav;
+		nav.PauseGame (true);
+		Assert.Equal (0, Time.timeScale);
+		Assert.True (nav.pauseUI.activeSelf);
+		nav.PauseGame (false);
+		Assert.Equal (1, Time.timeScale);
+		Assert.False (nav.pauseUI.activeSelf);
+		var game = Game;
+		Choose (nav.RestartLevel);
+		Assert.False (game);
+		Assert.False (Object.FindObjectOfType<LevelStageManager> ());
+		Nav.PauseGame (true);
+		Choose (Nav.BackToMainMenu);
+		Assert.Equal (1, Time.timeScale);
+		Assert.Equal ("main_menu", Application.loadedLevelName);
+		SelectLevel (1);
+		Choose (Nav.RestartLevel);
+		Assert.True (LevelStageManager.Instance);
+		Assert.Equal (1, LevelStageManager.Instance.currentLevel);
+		for (int level = 2; level <= 16; level++)
+			Choose (Nav.NextLevel);
+		Assert.Equal (15, LevelStageManager.Instance.currentLevel);
+		Nav.Exit ();
+		Assert.True (Host.quit);
+	}
+
+	[Fact]
+	public void TheMenuAndEachModeAreLoggedAsScreenViews ()
+	{
+		Menu ();
+		Choose (() => Nav.LoadSurivalLevel (1));
+		var hits = Regex.Matches (log.ToString (), "screen view: (.*)").Select (m => m.Groups [1].Value.Trim ());
+		Assert.Equal (new [] { "Main Menu", "Survival Mode" }, hits);
 	}
 }
