@@ -3,8 +3,8 @@ using GoogleMobileAds.Api;
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// Holds one shared interstitial; it is rebuilt after every close or load failure, so each show
-/// uses a fresh ad object.
+/// Holds one shared interstitial; it is rebuilt after every close or load failure, and after the
+/// component is disabled, so each show uses a fresh ad object with its handlers.
 /// </summary>
 public class Ad : MonoBehaviour {
 	public static InterstitialAd interstitial;
@@ -16,6 +16,7 @@ public class Ad : MonoBehaviour {
 			interstitial.OnAdClosed -= Interstitial_OnAdClosed;
 			interstitial.OnAdLoaded -= Interstitial_OnAdLoaded;
 			interstitial.OnAdFailedToLoad -= Interstitial_OnAdFailedToLoad;
+			interstitial = null;
 		}
 	}
 	private static string adUnitId = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";

@@ -28,9 +28,9 @@ public class CatAnimationController : MonoBehaviour {
 		}
 	}
 	public void onJumpPressed(){
-		// Plays the jump animation only when the character is not grounded; the board is released
-		// either way.
-		if (!characterController.Grounded) {
+		// Plays the jump animation only when the character is grounded, as only then does it jump;
+		// the board is released either way.
+		if (characterController.Grounded) {
 			animation.SetTrigger ("isJumping");
 		}
 		boardController.shouldDetach ();

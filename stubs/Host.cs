@@ -92,9 +92,10 @@ namespace UnityEngine
 			if (Time.timeScale > 0) {
 				Each ("FixedUpdate");
 				foreach (var body in world.Where (g => g.activeSelf).Select (g => g.GetComponent<Rigidbody> ()).Where (r => r && !r.isKinematic).ToList ()) {
+					body.velocity.y -= 9.81f * Time.deltaTime;
 					var position = body.position + body.velocity * Time.deltaTime;
 					if (position.y < 0)
-						position.y = 0;
+						position.y = body.velocity.y = 0;
 					body.position = position;
 				}
 			}

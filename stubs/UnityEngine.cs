@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): the objects, components and lifecycle that the game's
 // scripts call, played frame by frame by Host. It draws nothing; its only physics are bodies moved
-// by their velocity and a ground plane at y = 0.
+// by their velocity under gravity and a ground plane at y = 0.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -118,6 +118,10 @@ public class GameTests
 		var timer = Game.timerText.text;
 		Host.Run (2);
 		Assert.NotEqual (timer, Game.timerText.text);
+		Object.Destroy (Loading_Manager.Instance.gameObject);
+		Survival (2);
+		Assert.False (Loading_Manager.Instance.Black_Screen.activeSelf);
+		Assert.True (Game.dogChasers [1].activeSelf);
 	}
 
 	[Fact]
@@ -358,17 +362,19 @@ public class GameTests
 		board.gameObject.SendMessage ("OnTriggerEnter", Player.GetComponent<Collider> ());
 		Assert.Same (Player.transform, board.transform.parent);
 		Assert.Equal (0.1f, cat.animation.transform.localPosition.y);
-		cat.onJumpPressed ();
-		Assert.False (cat.animation.GetBool ("isJumping"));
-		Assert.True (board.transform.parent == null);
-		Assert.Equal (0, cat.animation.transform.localPosition.y);
-		board.gameObject.SendMessage ("OnTriggerEnter", Player.GetComponent<Collider> ());
 		Host.SetAxis ("Jump", 1);
 		Host.Run (0.1f);
 		cat.onJumpPressed ();
-		Assert.True (cat.animation.GetBool ("isJumping"));
+		Assert.False (cat.animation.GetBool ("isJumping"));
 		Assert.True (board.transform.parent == null);
 		Assert.Equal (0, board.transform.position.y);
+		Host.SetAxis ("Jump", 0);
+		Host.Run (2);
+		board.gameObject.SendMessage ("OnTriggerEnter", Player.GetComponent<Collider> ());
+		cat.onJumpPressed ();
+		Assert.True (cat.animation.GetBool ("isJumping"));
+		Assert.True (board.transform.parent == null);
+		Assert.Equal (0, cat.animation.transform.localPosition.y);
 	}
 
 	[Fact]
